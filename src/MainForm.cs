@@ -61,6 +61,7 @@ namespace DocuMania
 		private System.Windows.Forms.MenuItem mnuBreak2;
 		private System.Windows.Forms.MenuItem mnuPrint;
 		private System.Windows.Forms.MenuItem mnuPrintUnscaled;
+		private System.IO.FileSystemWatcher fileSystemWatcher1;
 		//</GUI Variable> 
 		
 		public MainForm()
@@ -116,6 +117,8 @@ namespace DocuMania
 			this.mnuExit = new System.Windows.Forms.MenuItem();
 			this.tbNormal = new System.Windows.Forms.ToolBarButton();
 			this.mnuRefresh = new System.Windows.Forms.MenuItem();
+			this.fileSystemWatcher1 = new System.IO.FileSystemWatcher();
+			((System.ComponentModel.ISupportInitialize)(this.fileSystemWatcher1)).BeginInit();
 			this.panPicture.SuspendLayout();
 			this.panInformation.SuspendLayout();
 			this.SuspendLayout();
@@ -428,6 +431,15 @@ namespace DocuMania
 			this.mnuRefresh.Text = "Refresh";
 			this.mnuRefresh.Click += new System.EventHandler(this.MnuRefreshClick);
 			// 
+			// fileSystemWatcher1
+			// 
+			this.fileSystemWatcher1.EnableRaisingEvents = false;
+			this.fileSystemWatcher1.Filter = DMOptions.OptionsFile;
+			this.fileSystemWatcher1.NotifyFilter = System.IO.NotifyFilters.LastWrite;
+			this.fileSystemWatcher1.Path = Application.StartupPath;
+			this.fileSystemWatcher1.SynchronizingObject = this;
+			this.fileSystemWatcher1.Changed += new System.IO.FileSystemEventHandler(this.FileSystemWatcher1Changed);
+			// 
 			// MainForm
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
@@ -445,6 +457,7 @@ namespace DocuMania
 			this.Load += new System.EventHandler(this.MainFormLoad);
 			this.panPicture.ResumeLayout(false);
 			this.panInformation.ResumeLayout(false);
+			((System.ComponentModel.ISupportInitialize)(this.fileSystemWatcher1)).EndInit();
 			this.ResumeLayout(false);
 
 		}
@@ -465,15 +478,16 @@ namespace DocuMania
 		{
 			// Images must be added in this order, because tree nodes refer to them by index: 0
 			// means a description exists, 1 is a folder, and 2 means no description.
-			this.imageList1.Images.Add(Image.FromFile(Application.StartupPath + "\\pics\\textfile.gif"));
-			this.imageList1.Images.Add(Image.FromFile(Application.StartupPath + "\\pics\\bf.ico"));
-			this.imageList1.Images.Add(Image.FromFile(Application.StartupPath + "\\pics\\textfile_nodesc.gif"));
+			this.imageList1.Images.Add(Image.FromFile(Application.StartupPath + "/pics/textfile.gif"));
+			this.imageList1.Images.Add(Image.FromFile(Application.StartupPath + "/pics/bf.ico"));
+			this.imageList1.Images.Add(Image.FromFile(Application.StartupPath + "/pics/textfile_nodesc.gif"));
 			
 			
 			// get root directory from options
 			// load the options
 			this.dmo = DMOptions.getInstance();
 			this.options = this.dmo.getOptions();
+			this.fileSystemWatcher1.EnableRaisingEvents = true;
 			
 			// An empty DocumentRoot means no options were stored. Defaults are saved: the startup
 			// folder and gif, jpg and bmp.
@@ -643,7 +657,7 @@ namespace DocuMania
 				{
 					fileName = rootDir + "\\" + this.treeDirectories.SelectedNode.FullPath.Substring(10);					
 				}
-				
+				fileName = fileName.Replace('\\', Path.DirectorySeparatorChar);
 			}
 			// Only nodes without children are treated as files. An empty folder also has no
 			// children, so it reaches this point and is filtered only by the type check.
