@@ -18,6 +18,7 @@ namespace DocuMania
 
 		private static DMOptions instance;
 		private OptionDataStruct options = new OptionDataStruct();
+		private string fileName = Path.Combine(Application.StartupPath, OptionsFile);
 
 		private DMOptions()
 		{
@@ -52,7 +53,7 @@ namespace DocuMania
 				el.InnerText = type;
 				types.AppendChild(el);
 			}
-			XmlTextWriter writer = new XmlTextWriter(Path.Combine(Application.StartupPath, OptionsFile), null);
+			XmlTextWriter writer = new XmlTextWriter(this.fileName, null);
 			writer.Formatting = Formatting.Indented;
 			xmldoc.Save(writer);
 			writer.Close();
@@ -62,12 +63,11 @@ namespace DocuMania
 		/// </summary>
 		public void Refresh()
 		{
-			string path = Path.Combine(Application.StartupPath, OptionsFile);
-			if (File.Exists(path))
+			if (File.Exists(this.fileName))
 			{
 				XmlDocument xmldoc = new XmlDocument();
 				xmldoc.XmlResolver = null;
-				xmldoc.Load(path);
+				xmldoc.Load(this.fileName);
 				this.options.DocumentRoot = xmldoc.SelectSingleNode("options/documentroot").InnerText;
 				ArrayList types = new ArrayList();
 				foreach (XmlNode node in xmldoc.SelectNodes("options/filetypes/type"))
