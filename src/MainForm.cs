@@ -522,7 +522,7 @@ namespace DocuMania
 			string startDirectory = this.options.DocumentRoot;
 
 			//CHECK IF START DIRECTORY IS VALID
-			if (startDirectory != "")
+			if (Directory.Exists(startDirectory))
 			{
 				TreeNode tn = new TreeNode("Documents");
 				tn.SelectedImageIndex = 1;
@@ -665,12 +665,18 @@ namespace DocuMania
 			{					
 				// check if it's a file to display...
 
-				string filetype = fileName.Substring(fileName.Length-3,3).ToLower();
+				string filetype = Path.GetExtension(fileName).TrimStart('.').ToLower();
 				ArrayList fileTypes	= this.options.FileTypes;
 
 				if (fileTypes.Contains(filetype))
 				{
+					// The previous picture is disposed, so its file is not kept open.
+					Image previous = this.picDocument.Image;
 					this.picDocument.Image = Image.FromFile(fileName);
+					if (previous != null)
+					{
+						previous.Dispose();
+					}
 
 					// tooltips (fileinfo)
 					FileInfo fi = new FileInfo(fileName);
@@ -895,8 +901,11 @@ namespace DocuMania
 			float y = ev.MarginBounds.Top; 
 			
 			// The image is drawn stretched to fill the margin rectangle, so its aspect ratio can
-			// change.
-			ev.Graphics.DrawImage(this.picDocument.Image, ev.MarginBounds);
+			// change. Before a picture is chosen, the page stays blank.
+			if (this.picDocument.Image != null)
+			{
+				ev.Graphics.DrawImage(this.picDocument.Image, ev.MarginBounds);
+			}
 			// Only one page is printed per job.
 			ev.HasMorePages = false; //Set The Event Property HasMorePages To false, So The Print Function Won't Loop! 
 		}
@@ -913,8 +922,11 @@ namespace DocuMania
 			float y = ev.MarginBounds.Top; 
 			
 			// The image is drawn at its own size from the page corner, ignoring the margins. Parts
-			// larger than the page are cut off.
-			ev.Graphics.DrawImageUnscaled(this.picDocument.Image, ev.PageBounds.Left, ev.PageBounds.Top);
+			// larger than the page are cut off. Before a picture is chosen, the page stays blank.
+			if (this.picDocument.Image != null)
+			{
+				ev.Graphics.DrawImageUnscaled(this.picDocument.Image, ev.PageBounds.Left, ev.PageBounds.Top);
+			}
 			ev.HasMorePages = false; //Set The Event Property HasMorePages To false, So The Print Function Won't Loop! 
 		}
 	}

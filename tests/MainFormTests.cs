@@ -44,6 +44,11 @@ namespace DocuMania.Tests
 			Get<MenuItem>(form, "mnuRefresh").PerformClick();
 			Assert.Single(Get<TreeView>(form, "treeDirectories").Nodes);
 			Assert.NotNull(Node(form, "e.jpg"));
+
+			// a root that is gone gives an empty tree
+			Directory.Delete(root, true);
+			Get<MenuItem>(form, "mnuRefresh").PerformClick();
+			Assert.Empty(Get<TreeView>(form, "treeDirectories").Nodes);
 		}
 
 		[Fact]
@@ -53,7 +58,8 @@ namespace DocuMania.Tests
 			Picture(root + "/a.jpg", Color.Red, 30, 20);
 			Describe(root + "/a.jpg", "Red invoice", "/files/a.pdf");
 			Picture(root + "/sub/b.jpg", Color.Blue, 12, 8);
-			MainForm form = Start(root, "jpg");
+			Picture(root + "/c.jpeg", Color.Green, 16, 9);
+			MainForm form = Start(root, "jpg", "jpeg");
 
 			Select(form, "a.jpg");
 			PictureBox picture = Get<PictureBox>(form, "picDocument");
@@ -69,6 +75,10 @@ namespace DocuMania.Tests
 			Assert.Empty(Get<ListBox>(form, "listFiles").Items);
 			Assert.True(File.Exists(root + "/sub/b.jpg.xml"));
 			Assert.Contains(root + "/sub/b.jpg", SearchFiles.search("").Cast<string>());
+
+			// a type of four letters
+			Select(form, "c.jpeg");
+			Assert.Equal(new Size(16, 9), picture.Image.Size);
 		}
 
 		[Fact]
@@ -138,17 +148,21 @@ namespace DocuMania.Tests
 		}
 
 		[Fact]
-		public void PrintPagesDrawThePictureScaledIntoTheMarginsOrUnscaledFromTheCorner()
+		public void PrintPagesDrawThePictureScaledIntoTheMarginsOrUnscaledFromTheCornerAndNothingBeforeOneIsChosen()
 		{
 			string root = MakeRoot();
 			Picture(root + "/a.bmp", Color.Red, 30, 20);
 			MainForm form = Start(root, "bmp");
-			Select(form, "a.bmp");
 			Rectangle margins = new Rectangle(40, 40, 50, 50);
 			Rectangle page = new Rectangle(0, 0, 100, 100);
 
+			foreach (bool chosen in new[] {false, true})
 			foreach (string handler in new[] {"pd_PrintPage", "pd_Unscaled_PrintPage"})
 			{
+				if (chosen)
+				{
+					Select(form, "a.bmp");
+				}
 				using (Bitmap paper = new Bitmap(100, 100))
 				using (Graphics g = Graphics.FromImage(paper))
 				{
@@ -158,8 +172,8 @@ namespace DocuMania.Tests
 					Call(form, handler, null, e);
 					Assert.False(e.HasMorePages);
 					bool scaled = handler == "pd_PrintPage";
-					Assert.Equal((scaled ? Color.White : Color.Red).ToArgb(), paper.GetPixel(5, 5).ToArgb());
-					Assert.Equal((scaled ? Color.Red : Color.White).ToArgb(), paper.GetPixel(85, 85).ToArgb());
+					Assert.Equal((chosen && !scaled ? Color.Red : Color.White).ToArgb(), paper.GetPixel(5, 5).ToArgb());
+					Assert.Equal((chosen && scaled ? Color.Red : Color.White).ToArgb(), paper.GetPixel(85, 85).ToArgb());
 				}
 			}
 		}
