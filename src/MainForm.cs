@@ -543,13 +543,10 @@ namespace DocuMania
 		{
 			DirectoryInfo dinfo = new DirectoryInfo(directory);
 			// ERSTELLE EINE ARRAY-VARIABLE zum auslesen der datei-endungen
-			ArrayList fileTypes = new ArrayList();
-			fileTypes = this.options.FileTypes;
+			ArrayList fileTypes = this.options.FileTypes;
 
-			foreach (object o2 in fileTypes)
+			foreach (string str in fileTypes)
 			{
-				string str = (string)o2;
-        
 				if (str != null)
 				{
 					FileInfo[] files = dinfo.GetFiles("*." + str);
@@ -828,7 +825,6 @@ namespace DocuMania
 							XmlElement el = xmldoc.CreateElement("file", "file"); 
 							el.InnerText = s;
 							node2.AppendChild(el);
-							el = null;
 						}
 					}
 				}
@@ -897,9 +893,6 @@ namespace DocuMania
 		}
 		private void pd_PrintPage(object sender, PrintPageEventArgs ev)
 		{
-			float x = ev.MarginBounds.Left;
-			float y = ev.MarginBounds.Top; 
-			
 			// The image is drawn stretched to fill the margin rectangle, so its aspect ratio can
 			// change. Before a picture is chosen, the page stays blank.
 			if (this.picDocument.Image != null)
@@ -918,9 +911,6 @@ namespace DocuMania
 		}
 		private void pd_Unscaled_PrintPage(object sender, PrintPageEventArgs ev)
 		{
-			float x = ev.MarginBounds.Left;
-			float y = ev.MarginBounds.Top; 
-			
 			// The image is drawn at its own size from the page corner, ignoring the margins. Parts
 			// larger than the page are cut off. Before a picture is chosen, the page stays blank.
 			if (this.picDocument.Image != null)
