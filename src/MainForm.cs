@@ -545,11 +545,11 @@ namespace DocuMania
 			// ERSTELLE EINE ARRAY-VARIABLE zum auslesen der datei-endungen
 			ArrayList fileTypes = this.options.FileTypes;
 
-			foreach (string str in fileTypes)
+			foreach (string fileType in fileTypes)
 			{
-				if (str != null)
+				if (fileType != null)
 				{
-					FileInfo[] files = dinfo.GetFiles("*." + str);
+					FileInfo[] files = dinfo.GetFiles("*." + fileType);
 					// READ FILES AND SHOW IN TREEVIEW
 					foreach (FileInfo file in files)
 					{
@@ -601,8 +601,8 @@ namespace DocuMania
 		private void MnuOptionsClick(object sender, System.EventArgs e)
 		{
 			//OPEN OPTIONS  FORM 
-			FormOptions form2= new FormOptions();
-			form2.ShowDialog();
+			FormOptions formOptions= new FormOptions();
+			formOptions.ShowDialog();
 		} 
 		/// <summary>
 		/// Fires when the Exit Menu is selected.
@@ -714,19 +714,19 @@ namespace DocuMania
 					if (rootNode != null)
 					{
 						// description
-						ArrayList list2 = new ArrayList();
-						XmlNode node1 = rootNode.SelectSingleNode("description");
+						ArrayList fileNames = new ArrayList();
+						XmlNode descriptionNode = rootNode.SelectSingleNode("description");
 						
 						// files
 						XmlNodeList nodes = rootNode.SelectNodes("files/*");
 						foreach (XmlNode xmlnode in nodes)
 						{
-						list2.Add(xmlnode.InnerText);
+						fileNames.Add(xmlnode.InnerText);
 						}
-						this.txtDescription.Text = node1.InnerText;
-						if (list2.Count > 0)
+						this.txtDescription.Text = descriptionNode.InnerText;
+						if (fileNames.Count > 0)
 						{
-						foreach (string s in list2)
+						foreach (string s in fileNames)
 						{
 							// Empty entries, such as the skeleton's blank filename elements, are
 							// not listed.
@@ -813,9 +813,9 @@ namespace DocuMania
 							 "<files></files>" +
 							  "</fileinfo>");
 
-				XmlNode node1 = xmldoc.SelectSingleNode("fileinfo/description");				
-				node1.InnerText = this.txtDescription.Text;
-				XmlNode node2 = xmldoc.SelectSingleNode("fileinfo/files");
+				XmlNode descriptionNode = xmldoc.SelectSingleNode("fileinfo/description");				
+				descriptionNode.InnerText = this.txtDescription.Text;
+				XmlNode filesNode = xmldoc.SelectSingleNode("fileinfo/files");
 				if (this.listFiles.Items.Count > 0)
 				{
 					foreach(string s in this.listFiles.Items)
@@ -824,7 +824,7 @@ namespace DocuMania
 						{
 							XmlElement el = xmldoc.CreateElement("file", "file"); 
 							el.InnerText = s;
-							node2.AppendChild(el);
+							filesNode.AppendChild(el);
 						}
 					}
 				}
@@ -843,8 +843,8 @@ namespace DocuMania
 		private void MnuLicenseClick(object sender, System.EventArgs e)
 		{
 			//OPEN LICENSE FORM 
-			FormLicense form2= new FormLicense();
-			form2.ShowDialog();
+			FormLicense formLicense= new FormLicense();
+			formLicense.ShowDialog();
 		}
 		/// <summary>
 		/// The options are reloaded whenever the watched file system changes.
@@ -856,8 +856,8 @@ namespace DocuMania
 		private void MnuInfoClick(object sender, System.EventArgs e)
 		{
 			//OPEN INFO FORM 
-			FormInfo form2= new FormInfo();
-			form2.ShowDialog();
+			FormInfo formInfo= new FormInfo();
+			formInfo.ShowDialog();
 		}
 		private void MnuRefreshClick(object sender, System.EventArgs e)
 		{
